@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class GUIItils : MonoBehaviour {
+
+    static float zval;
+    static float xval;
+    static float xdashval;
+    static float ydashval;
+    public static float buttonwidth;
+    public static float buttonheight;
+    public static float pageres;
+    public static float minscreen; 
+    static void xfun(float buttonwidth, float buttonheight)
+    {
+        xval = (buttonwidth / buttonheight);
+    }
+    static void xdashfun(float buttonwidth, float pageres, float minscreen)
+    {
+        xdashval = (buttonwidth * minscreen) / pageres;
+    }
+    static void ydashfun(float minscreen, float xdashval)
+    {
+        ydashval = (minscreen / xdashval);
+    }
+
+    static void zfun()
+    {
+        zval = (xval * ydashval);
+    }
+   /// <summary>
+   /// This scales a GUITexture from a 1280-wide reference layout to the current screen width,
+   /// keeping its aspect ratio. The object must exist and carry a GUITexture.
+   /// </summary>
+   public static GUITexture FindAndFit(string buttonName)
+   {
+        float pageres=1280;
+        float minscreen = 480;
+        var newgui = GameObject.Find(buttonName);
+        var guicont = newgui.GetComponent<GUITexture>();
+        float buttonwidth = guicont.gameObject.GetComponent<GUITexture>().pixelInset.width;
+        float buttonheight = guicont.gameObject.GetComponent<GUITexture>().pixelInset.height;
+        xfun(buttonwidth, buttonheight);
+        xdashfun(buttonwidth, pageres, minscreen);
+        ydashfun(minscreen, xdashval);
+        zfun();
+        // The chain reduces to width = Screen.width * w / 1280 and height = Screen.width * h /
+        // 1280. For example, a 256x128 inset on a 1920-wide screen becomes 384x192 at origin 0,0.
+        guicont.pixelInset = new Rect(0, 0, Screen.width / ydashval, (Screen.width / zval));
+        return guicont;
+   }
+
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MultiPlayerWorlds
+{
+    public GameObject Level;
+
+    public Material SkyBox;
+}

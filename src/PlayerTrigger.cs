@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PlayerTrigger : MonoBehaviour
+{
+    public Pro_Bike probikeRef;
+    public GameObject resetButton;
+    public GameObject BikeRef;
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    /// <summary>
+    /// Any collision with this body shows the reset button and stops bike control on BikeRef.
+    /// </summary>
+    void OnCollisionEnter(Collision col)
+    {
+        Debug.Log("head hitted" + col.collider.name);
+        resetButton.SetActive(true);
+        BikeRef.GetComponent<Pro_Bike>().enabled = false;
+    }
+
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Profile_BM : MonoBehaviour
+{
+    public GameObject[] objectsType1;
+    public GameObject[] objectsType2;
+    public GameObject[] objectsType3;
+
+    public Image profPic;
+    public Text totalPlays;
+    public Text Wins;
+    public Text Lost;
+    public Text Name;
+
+    public GameObject detailsObj;
+    public GameObject fbLogBtn;
+
+    float val = 1000f;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    public void checkConnection()
+    {
+    }
+
+    void OnEnable()
+    {
+        foreach (GameObject obj in objectsType1)
+        {
+            iTween.Stop(obj);
+            // Drops each item in from 1000 units above; Stop first cancels any tween left from the
+            // previous open.
+            iTween.MoveFrom(obj, iTween.Hash("y", obj.transform.position.y + val, "time", 1, "delay", 0f));
+        }
+        float delayFactor = 0.2f;
+        // Each item pops in 0.2 seconds after the previous one, starting at 0.2.
+        foreach (GameObject obj in objectsType2)
+        {
+            iTween.Stop(obj);
+            iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 0.3f, "delay", delayFactor));
+            delayFactor += 0.2f;
+        }
+
+        // These fade in over one second while the others move.
+        foreach (GameObject obj in objectsType3)
+        {
+            iTween.Stop(obj);
+            iTween.FadeFrom(obj, iTween.Hash("a", 0, "time", 1f));
+        }
+
+        checkConnection();
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void Open()
+    {
+        Debug.Log(" open mgg ");
+        gameObject.SetActive(true);
+    }
+}
