@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class GUIItils : MonoBehaviour {
 
-    static float zval;
+    public static float zval;
     static float xval;
     static float xdashval;
-    static float ydashval;
+    public static float ydashval;
     public static float buttonwidth;
     public static float buttonheight;
     public static float pageres;
@@ -26,6 +26,13 @@ public class GUIItils : MonoBehaviour {
     static void zfun()
     {
         zval = (xval * ydashval);
+    }
+    public static void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
+    {
+        xfun(buttonwidth, buttonheight);
+        xdashfun(buttonwidth, pageres, minscreen);
+        ydashfun(minscreen, xdashval);
+        zfun();
     }
    /// <summary>
    /// This scales a GUITexture from a 1280-wide reference layout to the current screen width,

@@ -10,7 +10,7 @@ public class GameController : MonoBehaviour {
 	public delegate void LevelFail();
 	public static event LevelFail levelFailEvent;
 	
-	public LevelFailPage levelFailRef;
+	public LevelFail_BikeMaster levelFailRef;
 	public LevelCompletePage lvlCompleteScriptRef;
 	public Pause_BikeMaster pauseScriptRef;
 	/// <summary>
@@ -75,7 +75,7 @@ public class GameController : MonoBehaviour {
 		InGameUIManager.isFromIngame = true;
 		ShowStuntTarget ();
 		if(AdManager.instance)
-			AdManager.instance.RunActions(AdManager.PageType.InGame,LevelselectionPage.CurrentLevel,0);
+			AdManager.instance.RunActions(AdManager.PageType.InGame,LevelSelection_BikeMaster.SelectedLevel,0);
 		
 	}
 
@@ -123,10 +123,10 @@ public class GameController : MonoBehaviour {
 
 	public  void ShowStuntTarget()
 	{
-		if (StuntTarget [LevelselectionPage.CurrentLevel-1] == 0) {
+		if (StuntTarget [LevelSelection_BikeMaster.SelectedLevel-1] == 0) {
 			((RectTransform)StuntTargetText.gameObject.transform.parent).gameObject.SetActive(false);
 		} 
-		StuntTargetText.text=StuntDone.ToString()+"/"+StuntTarget[LevelselectionPage.CurrentLevel-1];
+		StuntTargetText.text=StuntDone.ToString()+"/"+StuntTarget[LevelSelection_BikeMaster.SelectedLevel-1];
 	}
 	public void ShowStuntHelp(bool isStunt=true)
 	{if (isStunt) {
@@ -222,7 +222,7 @@ public class GameController : MonoBehaviour {
 			}
 		}
 		// Finishing the course without enough stunts shows the fail page instead of unlocking.
-		if(StuntDone >= StuntTarget [LevelselectionPage.CurrentLevel-1])
+		if(StuntDone >= StuntTarget [LevelSelection_BikeMaster.SelectedLevel-1])
 		{
 			UnlockNextLevel();
 			StartCoroutine(showLevelCompAnim());
@@ -249,16 +249,16 @@ public class GameController : MonoBehaviour {
 		if(SelectWorld_BM.selectedWorld == 1)
 		{
 			tmpLvlUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked, 1 );
-			CreateLevelButtons_BM.totalLevelsInGame = CreateLevelButtons_BM.totalLevelsInGameW1;
+			LevelButtonsCreator_BM.totalLevelsInGame = LevelButtonsCreator_BM.totalLevelsInGameW1;
 		}
 		else if(SelectWorld_BM.selectedWorld == 2)
 		{
 			tmpLvlUnlocked = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wb_Unlocked, 1 );
-			CreateLevelButtons_BM.totalLevelsInGame = CreateLevelButtons_BM.totalLevelsInGameW2;
+			LevelButtonsCreator_BM.totalLevelsInGame = LevelButtonsCreator_BM.totalLevelsInGameW2;
 		}
 		// Only beating the newest unlocked level moves the count forward, and never past the last
 		// level; daily challenges never unlock levels.
-		if (tmpLvlUnlocked == LevelSelection_BikeMaster.SelectedLevel && tmpLvlUnlocked < CreateLevelButtons_BM.totalLevelsInGame && !DailyChallangePage_BM.isDailyChalLevelPlaying) {
+		if (tmpLvlUnlocked == LevelSelection_BikeMaster.SelectedLevel && tmpLvlUnlocked < LevelButtonsCreator_BM.totalLevelsInGame && !DailyChallangePage_BM.isDailyChalLevelPlaying) {
 			tmpLvlUnlocked++;
 			WonedReward = 2000 + string.Empty;
 		}
@@ -295,7 +295,7 @@ public class GameController : MonoBehaviour {
 	void DisplaySummary()
 	{
 		// Coins grow with the level number; for example, level 3 gives 1500.
-		int coins =  500*LevelselectionPage.CurrentLevel;
+		int coins =  500*LevelSelection_BikeMaster.SelectedLevel;
 		summaryTxts[0].text = LvlScore.ToString();
 		summaryTxts[1].text = coins.ToString();
 		summaryTxts[2].text = PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore,0).ToString();

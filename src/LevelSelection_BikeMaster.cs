@@ -11,7 +11,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
 
     public Menu_BikeMaster menuScriptRef;
-    public UpgradePage_BikeMaster upgradeScriptRef;
+    public UpgradePage upgradeScriptRef;
     
     
     public LevelButtonsCreator_BM levelButtonsCreatorRef;
@@ -155,4 +155,12 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
     }
 
+    public void PlayLevel()
+    {
+        if (levelButtonsCreatorRef.lvlButtons[SelectedLevel - 1].isLock==0)
+        {
+            UIManager.Obj.ShowLoadingPage();
+            loading.LoadTheLevel("GAMEPLAY");
+        }
+    }
 }

@@ -75,14 +75,14 @@ public class Levelcomplete : MonoBehaviour {
 						i++;
 				foreach (Transform b in this.transform) {
 						// Each inset is scaled from a 1280x720 design to the current screen width.
-						Guitexscale.buttoncalculations (b.GetComponent<GUITexture> ().pixelInset.width, b.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
-						b.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+						GUIItils.buttoncalculations (b.GetComponent<GUITexture> ().pixelInset.width, b.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
+						b.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / GUIItils.ydashval, Screen.width / GUIItils.zval);
 				}
 
 
 				foreach (Transform c in Confirmpopup.transform) {
-						Guitexscale.buttoncalculations (c.GetComponent<GUITexture> ().pixelInset.width, c.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
-						c.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+						GUIItils.buttoncalculations (c.GetComponent<GUITexture> ().pixelInset.width, c.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
+						c.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / GUIItils.ydashval, Screen.width / GUIItils.zval);
 						// The confirm popup starts hidden.
 						c.GetComponent<GUITexture> ().enabled = false;
 				}
@@ -90,8 +90,8 @@ public class Levelcomplete : MonoBehaviour {
 
 
 				foreach (Transform d in Confirmationpopup.transform) {
-						Guitexscale.buttoncalculations (d.GetComponent<GUITexture> ().pixelInset.width, d.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
-						d.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / Guitexscale.ydashval, Screen.width / Guitexscale.zval);
+						GUIItils.buttoncalculations (d.GetComponent<GUITexture> ().pixelInset.width, d.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
+						d.GetComponent<GUITexture> ().pixelInset = new Rect (0f, 0f, Screen.width / GUIItils.ydashval, Screen.width / GUIItils.zval);
 				}
 
 				Minutes = Mathf.Abs (Leveltarget.roundedRestSeconds / 60);

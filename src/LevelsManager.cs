@@ -21,7 +21,7 @@ public class LevelsManager : MonoBehaviour {
         Level_obj[0].SetActive(false);
         // Both branches pick the same sky and theme; only the choice of level prefab depends on
         // the level number.
-        if (LevelselectionPage.CurrentLevel % 2 == 0)
+        if (LevelSelection_BikeMaster.SelectedLevel % 2 == 0)
         {
             RenderSettings.skybox = WorldSky[0];
             _theme = Instantiate(themes[0]) as GameObject;
@@ -34,8 +34,8 @@ public class LevelsManager : MonoBehaviour {
             _theme.SetActive(true);
         }
 
-        // CurrentLevel is 1-based; a value of 0 or above the number of level prefabs throws.
-        gob = Instantiate(levels[LevelselectionPage.CurrentLevel - 1]) as GameObject;
+        // SelectedLevel is 1-based; a value of 0 or above the number of level prefabs throws.
+        gob = Instantiate(levels[LevelSelection_BikeMaster.SelectedLevel - 1]) as GameObject;
         gob.SetActive(true);
             
             RenderSettings.fog = false;

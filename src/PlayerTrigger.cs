@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerTrigger : MonoBehaviour
 {
-    public Pro_Bike probikeRef;
+    public RBike probikeRef;
     public GameObject resetButton;
     public GameObject BikeRef;
     // Use this for initialization
@@ -17,7 +17,7 @@ public class PlayerTrigger : MonoBehaviour
     {
         Debug.Log("head hitted" + col.collider.name);
         resetButton.SetActive(true);
-        BikeRef.GetComponent<Pro_Bike>().enabled = false;
+        BikeRef.GetComponent<RBike>().enabled = false;
     }
 
 }

@@ -117,7 +117,7 @@ public class Tutorialhelp : MonoBehaviour {
 	public void gotoEditor()
 	{
 		// Tells the menu scene to open on page 2 after loading.
-		AllMenuController_BikeMaster.startwithPage = 2;	
+		UIManager.startwithPage = 2;	
 		loading.LoadTheLevel("MENU_BIKEMASTER");
 	}
 	public void ShowHelp(int HelpNum,float xpos=0,float ypos=0,int direction=4)

@@ -2,8 +2,9 @@ using UnityEngine;
 public class UIManager : MonoBehaviour
 {
     public static UIManager Obj;
-    public MenuPage _menupage;
-    public LevelselectionPage _levelselectionpage;
+    public static int startwithPage;
+    public Menu_BikeMaster _menupage;
+    public LevelSelection_BikeMaster _levelselectionpage;
     public SettingPage _settingpage;
     public UpgradePage _upgradepage;
     public StorePage _storepage;
@@ -52,7 +53,8 @@ public class UIManager : MonoBehaviour
     {
         HideAll();
         Totalscore.SetActive(false);
-        _menupage.Open();
+        _menupage.Open(startwithPage);
+        startwithPage = 0;
     }
     public void ShowLevelSelectionPage()
     {

@@ -18,8 +18,8 @@ public class showphotos : MonoBehaviour {
 	{
 
 		Textures[0]= new Texture2D(Screen.width,Screen.height);
-		// Reads slot 0, which Capturedata1 never writes to.
-		Textures[0].LoadImage(capture.Photosarray[0]);
+		// Reads slot 1, where Capturedata1 puts the first shot.
+		Textures[0].LoadImage(capture.Photosarray[1]);
 		// Shows only the lower-left quarter of the loaded image.
 		Spr1 = Sprite.Create(Textures[0], new Rect(0,0,Screen.width/2,Screen.height/2), new Vector2(0, 0));
 		

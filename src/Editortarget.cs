@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Editortarget : MonoBehaviour {
+
+	public static bool ispaused;
+}

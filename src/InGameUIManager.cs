@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InGameUIManager : MonoBehaviour {
+
+	public static bool isFromIngame;
+}

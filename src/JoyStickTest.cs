@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JoyStickTest : MonoBehaviour {
+
+	public static bool joystickActivated;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class gameEnum : MonoBehaviour {
+
+	public static string Earnedcash = "Earnedcash";
+}

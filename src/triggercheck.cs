@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class triggercheck : MonoBehaviour {
+
+	public static Vector3 savepos;
+}
