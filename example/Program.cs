@@ -89,6 +89,10 @@ public static class Program
 			behaviour.enabled = true;
 			Host.Frame();
 			break;
+		case "where":
+			Transform t = GameObject.Find(a[1]).transform;
+			Console.WriteLine(a[1] + " at " + t.position + ", angle " + t.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture));
+			break;
 		case "load":
 			Host.Load(a[1]);
 			Host.Frame();
@@ -97,7 +101,7 @@ public static class Program
 			Show();
 			break;
 		default:
-			Console.WriteLine("commands: wait S | press NAME | tap X Y | mouse X Y | drag X1 Y1 X2 Y2 S | touch S X Y [X2 Y2 [DX DY]] | send OBJECT METHOD [INT] | set Class.field VALUE (also Screen.width) | enable OBJECT Component | load SCENE | show | quit");
+			Console.WriteLine("commands: wait S | press NAME | tap X Y | mouse X Y | drag X1 Y1 X2 Y2 S | touch S X Y [X2 Y2 [DX DY]] | send OBJECT METHOD [INT] | set Class.field VALUE (also Screen.width) | enable OBJECT Component | where OBJECT | load SCENE | show | quit");
 			break;
 		}
 	}
@@ -130,7 +134,7 @@ public static class Program
 				Console.WriteLine("  " + go.name + ": camera at " + go.transform.position + ", size " + cam.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture));
 		}
 		if (RBike.obj)
-			Console.WriteLine("bike at " + RBike.obj.transform.position + ", speed " + RBike.obj.GetComponent<Rigidbody2D>().velocity.x.ToString("0.0", CultureInfo.InvariantCulture));
+			Console.WriteLine("bike at " + RBike.obj.transform.position + ", speed " + RBike.obj.GetComponent<Rigidbody2D>().velocity.x.ToString("0.0", CultureInfo.InvariantCulture) + ", rider " + CharController.obj.GetComponent<Animation>().playing);
 		if (Host.Lines.Count > 0)
 			Console.WriteLine("lines drawn " + Host.Lines.Count);
 	}

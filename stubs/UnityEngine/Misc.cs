@@ -147,7 +147,7 @@ public class AudioSource : Behaviour
     public bool isPlaying { get; private set; }
     public void Play() => isPlaying = true;
     public void PlayDelayed(float delay) => isPlaying = true;
-    public void PlayOneShot(AudioClip c, float volumeScale = 1) { }
+    public void PlayOneShot(AudioClip c, float volumeScale = 1) => isPlaying = true;
     public void Stop() => isPlaying = false;
 }
 public static class AudioListener { public static float volume = 1; }

@@ -99,7 +99,14 @@ public static class Physics
             Bounds b = s.bounds;
             float t0 = float.NegativeInfinity, t1 = float.PositiveInfinity;
             bool miss = false;
-            for (int i = 0; i < dims && !miss; i++)
+            if (s is CircleCollider2D circle)
+            {
+                // A circle is round: ray-circle intersection in the plane.
+                float ox = o.x - b.center.x, oy = o.y - b.center.y, p = ox * d.x + oy * d.y, q = ox * ox + oy * oy - circle.radius * circle.radius;
+                miss = p * p - q < 0;
+                t0 = -p - (float)Math.Sqrt(Math.Max(p * p - q, 0)); t1 = -p + (float)Math.Sqrt(Math.Max(p * p - q, 0));
+            }
+            else for (int i = 0; i < dims && !miss; i++)
             {
                 float lo = b.min[i], hi = b.max[i];
                 if (Math.Abs(d[i]) < 1e-9f) miss = o[i] < lo || o[i] > hi;
