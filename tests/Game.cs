@@ -1,8 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -15,11 +17,17 @@ static class Game
 	static List<(FieldInfo field, object value)> statics;
 	public static StringWriter Log;
 
-	public static void Start(string scene)
+	// Taken when the test assembly loads, before any test sets a static.
+	[ModuleInitializer]
+	internal static void Snapshot()
 	{
-		statics ??= typeof(UIManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+		statics = typeof(UIManager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+	}
+
+	public static void Start(string scene)
+	{
 		foreach (var (field, value) in statics)
 			field.SetValue(null, Copy(value));
 		Host.Reset();
@@ -32,6 +40,9 @@ static class Game
 
 	static object Copy(object value)
 	{
+		// Static collections start empty: emptied in place, keeping their comparers.
+		if (value is ICollection && !(value is Array))
+			value.GetType().GetMethod("Clear", Type.EmptyTypes).Invoke(value, null);
 		return value is Array array ? array.Clone() : value;
 	}
 
