@@ -2,7 +2,6 @@
 // fades its object from the start to the target value over "time" after "delay", with linear easing.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,7 +11,6 @@ public class iTween : MonoBehaviour
 	public enum LoopType { none, loop, pingPong }
 
 	const int Move = 0, Scale = 1, Rotate = 2, Fade = 3;
-	static List<iTween> all = new List<iTween> ();
 	Hashtable h;
 	int kind;
 	bool from, by, local, unscaled;
@@ -40,16 +38,13 @@ public class iTween : MonoBehaviour
 
 	public static void Stop (GameObject go)
 	{
-		foreach (iTween o in all.ToArray ())
-			if (o != null && o.gameObject == go)
-				o.End ();
+		foreach (iTween o in go.GetComponents<iTween> ())
+			o.End ();
 	}
 
 	static void Launch (GameObject go, Hashtable h, int kind, bool from, bool by)
 	{
-		all.RemoveAll (o => o == null);
 		iTween tw = go.AddComponent<iTween> ();
-		all.Add (tw);
 		tw.h = h;
 		tw.kind = kind;
 		tw.from = from;
@@ -139,8 +134,8 @@ public class iTween : MonoBehaviour
 	// On starting, a tween replaces the running one of its kind, or gives way to one with the same arguments.
 	void Begin ()
 	{
-		foreach (iTween o in all.ToArray ()) {
-			if (o == this || o == null || !o.enabled || o.pts == null || o.kind != kind || o.gameObject != gameObject)
+		foreach (iTween o in gameObject.GetComponents<iTween> ()) {
+			if (o == this || !o.enabled || o.pts == null || o.kind != kind)
 				continue;
 			if (Same (o.h, h)) {
 				End ();
@@ -170,7 +165,6 @@ public class iTween : MonoBehaviour
 
 	void End ()
 	{
-		all.Remove (this);
 		enabled = false;
 		Destroy (this);
 	}

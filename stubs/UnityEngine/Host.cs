@@ -22,7 +22,7 @@ public static class Host
         PlayerPrefs.prefs.Clear(); prefsFile = null;
         Input.mousePosition = Vector3.zero; Input.held = Input.was = false; Input.touches = new Touch[0];
         Lines.Clear();
-        Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
+        Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
         Application.loadedLevel = -1; Application.loadedLevelName = "";
         AudioListener.volume = 1;
     }
@@ -64,7 +64,6 @@ public static class Host
         Time.deltaTime = dt * Time.timeScale;
         Engine.time += Time.deltaTime;
         Time.time = (float)Engine.time;
-        Time.realtimeSinceStartup += dt;
         Lines.Clear();
         Engine.Run(Engine.Behaviours(), null);
         Engine.acc += Time.deltaTime;
@@ -115,7 +114,7 @@ public static class Host
 
 public static class Time
 {
-    public static float time, deltaTime, unscaledDeltaTime, realtimeSinceStartup, timeScale = 1;
+    public static float time, deltaTime, unscaledDeltaTime, timeScale = 1;
 }
 
 public static class Application
@@ -146,7 +145,6 @@ public static class Input
     public static Touch GetTouch(int i) => touches[i];
     public static bool GetMouseButton(int b) => b == 0 && held;
     public static bool GetMouseButtonDown(int b) => b == 0 && held && !was;
-    public static bool GetMouseButtonUp(int b) => b == 0 && !held && was;
 }
 
 public static class Screen
@@ -157,7 +155,6 @@ public static class Screen
 public static class Debug
 {
     public static void Log(object m) => Host.Out.WriteLine(m);
-    public static void LogWarning(object m) => Host.Out.WriteLine(m);
     public static void LogError(object m) => Host.Out.WriteLine(m);
     public static void DrawLine(Vector3 a, Vector3 b) => Host.Lines.Add((a, b));
 }
@@ -174,25 +171,22 @@ public static class PlayerPrefs
     static T Get<T>(string k, T d) => prefs.TryGetValue(k, out var v) && v is T t ? t : d;
     static void Set(string k, object v) { prefs[k] = v; Save(); }
     public static int GetInt(string k, int d = 0) => Get(k, d);
-    public static float GetFloat(string k, float d = 0) => Get(k, d);
     public static string GetString(string k, string d = "") => Get(k, d);
     public static void SetInt(string k, int v) => Set(k, v);
-    public static void SetFloat(string k, float v) => Set(k, v);
     public static void SetString(string k, string v) => Set(k, v ?? "");
     public static bool HasKey(string k) => prefs.ContainsKey(k);
-    public static void DeleteAll() { prefs.Clear(); Save(); }
-    // File format: one "key type value" line per key (type i, f or s), key and value URL-escaped.
+    // File format: one "key type value" line per key (type i or s), key and value URL-escaped.
     static readonly System.Globalization.CultureInfo Inv = System.Globalization.CultureInfo.InvariantCulture;
-    public static void Save()
+    static void Save()
     {
         if (Host.PrefsFile != null)
-            File.WriteAllLines(Host.PrefsFile, prefs.Select(p => Uri.EscapeDataString(p.Key) + (p.Value is int ? " i " : p.Value is float ? " f " : " s ")
+            File.WriteAllLines(Host.PrefsFile, prefs.Select(p => Uri.EscapeDataString(p.Key) + (p.Value is int ? " i " : " s ")
                 + Uri.EscapeDataString(Convert.ToString(p.Value, Inv))));
     }
     internal static void Read(string file)
     {
         prefs.Clear();
         foreach (var p in File.ReadAllLines(file).Select(l => l.Split(' ').Select(Uri.UnescapeDataString).ToArray()).Where(p => p.Length == 3))
-            prefs[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[1] == "f" ? float.Parse(p[2], Inv) : p[2];
+            prefs[p[0]] = p[1] == "i" ? int.Parse(p[2]) : p[2];
     }
 }

@@ -10,7 +10,6 @@ public struct Vector2
     public static Vector2 zero => new Vector2(0, 0);
     public static Vector2 one => new Vector2(1, 1);
     public float magnitude => MathF.Sqrt(x * x + y * y);
-    public float sqrMagnitude => x * x + y * y;
     public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
     public void Normalize() => this = normalized;
     public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
@@ -40,11 +39,6 @@ public struct Vector3
     public void Normalize() => this = normalized;
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-    public static Vector3 MoveTowards(Vector3 a, Vector3 b, float d)
-    {
-        Vector3 v = b - a; float m = v.magnitude;
-        return m <= d || m == 0 ? b : a + v / m * d;
-    }
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -68,7 +62,6 @@ public struct Vector4
 public struct Quaternion
 {
     public Vector3 eulerAngles;
-    public static Quaternion identity => new Quaternion();
     public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
     public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 }
@@ -126,8 +119,6 @@ public static class Mathf
     public static float Min(float a, float b) => Math.Min(a, b);
     public static int Min(int a, int b) => Math.Min(a, b);
     public static float Sin(float v) => MathF.Sin(v);
-    public static float Cos(float v) => MathF.Cos(v);
-    public static float Atan(float v) => MathF.Atan(v);
     public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     public static int RoundToInt(float v) => (int)Math.Round(v, MidpointRounding.ToEven);
     public static int CeilToInt(float v) => (int)Math.Ceiling(v);

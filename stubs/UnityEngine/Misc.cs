@@ -65,7 +65,7 @@ public class Texture2D : Texture
         return png.ToArray();
     }
 
-    // Reads non-interlaced 8-bit RGB/RGBA PNGs (all five row filters).
+    // Reads what EncodeToPNG writes: non-interlaced 8-bit RGB/RGBA, row filter 0.
     public bool LoadImage(byte[] data)
     {
         if (data == null || data.Length < 8 || data[1] != 'P') return false;
@@ -91,33 +91,22 @@ public class Texture2D : Texture
         byte[] r = raw.ToArray();
         int stride = w * bpp;
         if (r.Length < h * (stride + 1)) return false;
-        var img = new byte[h * stride];
-        for (int y = 0; y < h; y++)
-        {
-            int f = r[y * (stride + 1)];
-            for (int i = 0; i < stride; i++)
-            {
-                int v = r[y * (stride + 1) + 1 + i];
-                int a = i >= bpp ? img[y * stride + i - bpp] : 0, b = y > 0 ? img[(y - 1) * stride + i] : 0;
-                int c = i >= bpp && y > 0 ? img[(y - 1) * stride + i - bpp] : 0;
-                int p = a + b - c, pa = Math.Abs(p - a), pb = Math.Abs(p - b), pc = Math.Abs(p - c);
-                v += f == 1 ? a : f == 2 ? b : f == 3 ? (a + b) / 2 : f == 4 ? (pa <= pb && pa <= pc ? a : pb <= pc ? b : c) : 0;
-                img[y * stride + i] = (byte)v;
-            }
-        }
         width = w; height = h;
         px = new Color32[w * h];
         for (int y = 0; y < h; y++)
+        {
+            if (r[y * (stride + 1)] != 0) return false;
             for (int x = 0; x < w; x++)
             {
-                int i = y * stride + x * bpp;
-                px[(h - 1 - y) * w + x] = new Color32(img[i], img[i + 1], img[i + 2], bpp == 4 ? img[i + 3] : (byte)255);
+                int i = y * (stride + 1) + 1 + x * bpp;
+                px[(h - 1 - y) * w + x] = new Color32(r[i], r[i + 1], r[i + 2], bpp == 4 ? r[i + 3] : (byte)255);
             }
+        }
         return true;
     }
 }
 
-public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
+public class Material : Object { public Texture mainTexture; }
 public static class RenderSettings
 {
     public static Material skybox;
@@ -143,7 +132,6 @@ public class AudioSource : Behaviour
 {
     public AudioClip clip;
     public bool loop, mute;
-    public float volume = 1;
     public bool isPlaying { get; private set; }
     public void Play() => isPlaying = true;
     public void PlayDelayed(float delay) => isPlaying = true;

@@ -20,8 +20,6 @@ public class MonoBehaviour : Behaviour
     public void InvokeRepeating(string m, float t, float rate) => Engine.invokes.Add(new Engine.Inv { b = this, m = m, at = Engine.time + t, rate = rate });
     public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.b == this);
     public void CancelInvoke(string m) => Engine.invokes.RemoveAll(i => i.b == this && i.m == m);
-    public bool IsInvoking(string m) => Engine.invokes.Exists(i => i.b == this && i.m == m);
-    public bool IsInvoking() => Engine.invokes.Exists(i => i.b == this);
     public Coroutine StartCoroutine(IEnumerator e)
     {
         if (!gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
@@ -30,7 +28,6 @@ public class MonoBehaviour : Behaviour
         Engine.Step(c);
         return new Coroutine();
     }
-    public void StopAllCoroutines() => Engine.cos.RemoveAll(c => c.b == this);
 }
 
 // Engine state and the reflection calls that deliver Unity's messages.

@@ -29,16 +29,10 @@ public class Object
 
     public static void Destroy(Object o, float t = 0) { if (!ReferenceEquals(o, null)) Engine.doomed.Add((o, Engine.time + t)); }
     public static void DontDestroyOnLoad(Object o) { var g = o as GameObject ?? (o as Component)?.gameObject; if (g != null) g.transform.root.gameObject.keep = true; }
-    public static T FindObjectOfType<T>() where T : Object
-    {
-        foreach (var g in Engine.all) if (!g.IsAsset && g.activeInHierarchy) foreach (var c in g.comps) if (c is T t) return t;
-        return null;
-    }
-    public static Object Instantiate(Object o) => Clone(o, null, null);
-    public static Object Instantiate(Object o, Vector3 pos, Quaternion rot) => Clone(o, pos, rot);
+    public static Object Instantiate(Object o) => Clone(o);
 
     // Clones the whole hierarchy; fields, arrays, lists and events pointing inside it are pointed at the clones.
-    static Object Clone(Object o, Vector3? pos, Quaternion? rot)
+    static Object Clone(Object o)
     {
         var src = o as GameObject ?? (o as Component)?.gameObject;
         if (src == null) return (Object)o.MemberwiseClone();
@@ -60,8 +54,8 @@ public class Object
         }
         var root = (GameObject)map[src];
         root.transform.p = null;
-        root.transform.localPosition = pos ?? src.transform.position;
-        root.transform.localEulerAngles = rot?.eulerAngles ?? src.transform.eulerAngles;
+        root.transform.localPosition = src.transform.position;
+        root.transform.localEulerAngles = src.transform.eulerAngles;
         root._name = src._name + "(Clone)";
         if (Engine.depth == 0) Engine.Refresh(root, true);
         return (Object)map[o];

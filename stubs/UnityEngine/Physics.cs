@@ -103,8 +103,9 @@ public static class Physics
             {
                 // A circle is round: ray-circle intersection in the plane.
                 float ox = o.x - b.center.x, oy = o.y - b.center.y, p = ox * d.x + oy * d.y, q = ox * ox + oy * oy - circle.radius * circle.radius;
+                float root = (float)Math.Sqrt(Math.Max(p * p - q, 0));
                 miss = p * p - q < 0;
-                t0 = -p - (float)Math.Sqrt(Math.Max(p * p - q, 0)); t1 = -p + (float)Math.Sqrt(Math.Max(p * p - q, 0));
+                t0 = -p - root; t1 = -p + root;
             }
             else for (int i = 0; i < dims && !miss; i++)
             {
@@ -199,8 +200,6 @@ public class Camera : Behaviour
     public bool orthographic = true;
     public float orthographicSize = 5, fieldOfView = 60;
     public float aspect => (float)Screen.width / Screen.height;
-    public static Camera main => Engine.all.Where(g => g.tag == "MainCamera" && !g.IsAsset && g.activeInHierarchy)
-        .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
     // Orthographic mapping around the camera's position, looking along +z.
     public Ray ScreenPointToRay(Vector3 p)
     {

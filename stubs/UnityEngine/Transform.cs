@@ -25,8 +25,6 @@ public class Transform : Component, IEnumerable
         if (Engine.depth == 0) Engine.Refresh(gameObject, true);
     }
     public Transform root => p == null ? this : p.root;
-    public int childCount => kids.Count;
-    public Transform GetChild(int i) => kids[i];
     public Transform FindChild(string n) => kids.Find(k => k.name == n);
     public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 

@@ -56,9 +56,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
-        public Vector2 pivot;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture?.name };
     }
     public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
