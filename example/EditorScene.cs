@@ -46,7 +46,7 @@ public static partial class Scenes
 		help.Help_images = Add<Image>("HelpImage", help.HelpHolder).gameObject;
 		Sprite[] hints = new Sprite[7];
 		for (int i = 0; i < hints.Length; i++)
-			hints[i] = Sprite.Create(new Texture2D(1, 1) { name = "Hint" + (i + 1) }, new Rect(0, 0, 1, 1), Vector2.zero);
+			hints[i] = Blank("Hint" + (i + 1));
 		help.Help_images.AddComponent<TutSprite>().tutImages = hints;
 		help.Arrow = Make("Arrow", help.HelpHolder);
 		Button("HelpNext", help.HelpHolder, () => help.Nexthelp());
@@ -82,7 +82,7 @@ public static partial class Scenes
 
 		Leveleditorsound sound = Add<Leveleditorsound>("EditorSound");
 		sound.gameObject.AddComponent<AudioSource>();
-		sound.Sounds = new[] { new AudioClip { name = "click" }, new AudioClip { name = "place" }, new AudioClip { name = "motor" } };
+		sound.Sounds = Clips("click", "place", "motor");
 
 		// Ground outline: rays down from PolyStart towards PolyEnd hit two 3D ground boxes (x 0..8 top 0, x 12..20 top 2).
 		PolyGenerator poly = Add<PolyGenerator>("PolyGenerator");

@@ -74,12 +74,12 @@ public static partial class Scenes
 		sound.source2 = Add<AudioSource>("Sound2", sound.gameObject);
 		sound.source3 = Add<AudioSource>("Sound3", sound.gameObject);
 		sound.music = Add<AudioSource>("Music", sound.gameObject);
-		sound.music.clip = GameplayClips("theme")[0];
+		sound.music.clip = Clips("theme")[0];
 		sound.bike = Add<AudioSource>("BikeSound", sound.gameObject);
-		sound.clips1 = GameplayClips("complete", "fail");
-		sound.clips2 = GameplayClips("click", "crash", "boost", "flip", "land", "star");
-		sound.clips3 = GameplayClips("cheer");
-		sound.bikeClips = GameplayClips("idle", "engine");
+		sound.clips1 = Clips("complete", "fail");
+		sound.clips2 = Clips("click", "crash", "boost", "flip", "land", "star");
+		sound.clips3 = Clips("cheer");
+		sound.bikeClips = Clips("idle", "engine");
 
 		InfoText info = Add<InfoText>("InfoText");
 		info.text = Text("InfoMessage", info.gameObject, "Star collected").gameObject;
@@ -223,13 +223,5 @@ public static partial class Scenes
 	{
 		button.gameObject.AddComponent<Text>().text = text;
 		return button.gameObject;
-	}
-
-	static AudioClip[] GameplayClips(params string[] names)
-	{
-		AudioClip[] clips = new AudioClip[names.Length];
-		for (int i = 0; i < names.Length; i++)
-			clips[i] = new AudioClip { name = names[i] };
-		return clips;
 	}
 }

@@ -42,13 +42,13 @@ public static partial class Scenes
 		ls.menuScriptRef = menu;
 		ls.upgradeScriptRef = up;
 		ls.title = Add<Image>("WorldTitle", lp);
-		ls.titleImgs = new[] { MenuSprite("World1Title"), MenuSprite("World2Title") };
+		ls.titleImgs = new[] { Blank("World1Title"), Blank("World2Title") };
 		ls.objectsType1 = new[] { Button("ChangeWorld", lp, ls.OpenWorldSelection).gameObject, Button("RateButton", lp, ls.showrating).gameObject,
 			Button("UnlockAllLevels", lp, () => { ls.StoreLevlsunlock(); AdManager.instance.BuyItem(2, true); }).gameObject };
 		ls.objectsType2 = new[] { Button("PlayLevel", lp, ls.PlayLevel).gameObject, Button("LevelUpgrade", lp, ls.OpenUpgrade).gameObject };
 		ls.objectsType3 = new[] { Button("LevelsBack", lp, ls.OpenMenu).gameObject };
 		LevelButtonsCreator_BM creator = ls.levelButtonsCreatorRef = Add<LevelButtonsCreator_BM>("LevelButtons", lp);
-		creator._sprits = new[] { MenuSprite("Tile1"), MenuSprite("Tile2"), MenuSprite("Tile3") };
+		creator._sprits = new[] { Blank("Tile1"), Blank("Tile2"), Blank("Tile3") };
 		SliderControllerNew slider = Add<SliderControllerNew>("LevelSlider", lp);
 		Transform focus = Make("FocusPoint", lp).transform;
 		creator.lvlButtons = new LevelSObject[3];
@@ -108,12 +108,5 @@ public static partial class Scenes
 		cam.gameObject.AddComponent<Gotolevel>().Cam = cam;
 		for (int i = 0; i < 3; i++)
 			Add<BoxCollider>("Level" + (i + 1), null, 296 + i * 4).size = new Vector3(2, 2, 1);
-	}
-
-	static Sprite MenuSprite(string name)
-	{
-		Sprite sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero);
-		sprite.name = name;
-		return sprite;
 	}
 }

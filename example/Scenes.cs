@@ -42,6 +42,20 @@ public static partial class Scenes
 		return label;
 	}
 
+	// A blank placeholder picture, named for what it stands for.
+	public static Sprite Blank(string name)
+	{
+		return Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0, 0, 1, 1), Vector2.zero);
+	}
+
+	public static AudioClip[] Clips(params string[] names)
+	{
+		AudioClip[] clips = new AudioClip[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			clips[i] = new AudioClip { name = names[i] };
+		return clips;
+	}
+
 	// The pointer rests on the point for one frame (pressed or hovering), then leaves the screen.
 	public static void Point(Vector2 position, bool pressed)
 	{
