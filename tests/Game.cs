@@ -31,7 +31,6 @@ static class Game
 		foreach (var (field, value) in statics)
 			field.SetValue(null, Copy(value));
 		Host.Reset();
-		Screen.width = 1280;
 		Host.Out = Log = new StringWriter();
 		Scenes.Register();
 		Host.Load(scene);
@@ -49,6 +48,11 @@ static class Game
 	public static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public static string Text(string name)
+	{
+		return Find<UnityEngine.UI.Text>(name).text;
 	}
 
 	public static bool Shown(string name)

@@ -29,18 +29,13 @@ public class GameplayTests
 		return GameObject.Find(name).transform.position;
 	}
 
-	static string Text(string name)
-	{
-		return Game.Find<Text>(name).text;
-	}
-
 	[Fact]
 	public void LevelStart_SpawnsSelectedLevel_ShowsStuntTarget()
 	{
 		Play(2);
 		Assert.True(Game.Shown("Level2(Clone)"));
 		Assert.False(Game.Shown("Level1(Clone)"));
-		Assert.Equal("0/1", Text("StuntTargetText"));
+		Assert.Equal("0/1", Game.Text("StuntTargetText"));
 	}
 
 	[Fact]
@@ -102,9 +97,9 @@ public class GameplayTests
 		Assert.False(Game.Shown("LevelCompletePage"));
 		Host.Run(2.2f);
 		Assert.True(Game.Shown("LevelCompletePage"));
-		Assert.Equal("1000", Text("LevelScore"));
-		Assert.Equal("500", Text("LevelCoins"));
-		Assert.Equal("1000", Text("TotalScoreText"));
+		Assert.Equal("1000", Game.Text("LevelScore"));
+		Assert.Equal("500", Game.Text("LevelCoins"));
+		Assert.Equal("1000", Game.Text("TotalScoreText"));
 		Assert.Equal(550, PlayerPrefs.GetInt(StoreManager.KEY_COINS));
 		Assert.Equal(2, PlayerPrefs.GetInt(PlayerPrefManager.levels_Wa_Unlocked));
 		Assert.False(PlayerPrefs.HasKey(PlayerPrefManager.levels_Wb_Unlocked));
@@ -137,7 +132,7 @@ public class GameplayTests
 		Assert.False(Game.Shown("StuntHelp"));
 		Assert.Equal(1, Time.timeScale);
 		Host.Press("StuntIcon");
-		Assert.Equal("1/1", Text("StuntTargetText"));
+		Assert.Equal("1/1", Game.Text("StuntTargetText"));
 		Assert.Equal("Backflip", Game.Find<Animation>("StuntChar").playing);
 		Host.Run(2.25f);
 		Assert.False(Game.Shown("StuntChar"));
@@ -247,15 +242,15 @@ public class GameplayTests
 		}
 		JumpWithStunt();
 		Host.Run(8);
-		Assert.Equal("500", Text("LevelScore"));
+		Assert.Equal("500", Game.Text("LevelScore"));
 		Host.Press("CompleteHome");
 		Host.Frame();
 		Host.Load("GAMEPLAY");
 		Host.Frame();
 		JumpWithStunt();
 		Host.Run(8);
-		Assert.Equal("1000", Text("LevelScore"));
-		Assert.Equal("1500", Text("TotalScoreText"));
+		Assert.Equal("1000", Game.Text("LevelScore"));
+		Assert.Equal("1500", Game.Text("TotalScoreText"));
 	}
 
 	[Fact]

@@ -10,11 +10,6 @@ public class MenuTests
 		Host.Frame();
 	}
 
-	static string Label(string name)
-	{
-		return Game.Find<Text>(name).text;
-	}
-
 	static int Coins()
 	{
 		return PlayerPrefs.GetInt(StoreManager.KEY_COINS);
@@ -58,16 +53,16 @@ public class MenuTests
 	{
 		Game.Start("MENU_BIKEMASTER");
 		Press("Settings");
-		Assert.Equal("SOUND OFF", Label("SoundText"));
+		Assert.Equal("SOUND OFF", Game.Text("SoundText"));
 		Press("SoundButton");
-		Assert.Equal("SOUND ON", Label("SoundText"));
+		Assert.Equal("SOUND ON", Game.Text("SoundText"));
 		Assert.Equal("false", PlayerPrefs.GetString(StoreManager.ISPLAYING_SOUND));
 		Assert.Equal(0, AudioListener.volume);
 		Press("SettingBack");
 		Press("Settings");
-		Assert.Equal("SOUND ON", Label("SoundText"));
+		Assert.Equal("SOUND ON", Game.Text("SoundText"));
 		Press("SoundButton");
-		Assert.Equal("SOUND OFF", Label("SoundText"));
+		Assert.Equal("SOUND OFF", Game.Text("SoundText"));
 		Assert.Equal("true", PlayerPrefs.GetString(StoreManager.ISPLAYING_SOUND));
 		Assert.Equal(1, AudioListener.volume);
 	}
@@ -80,7 +75,7 @@ public class MenuTests
 		PlayerPrefs.SetString(StoreManager.ISPLAYING_SOUND, "muted");
 		Press("SoundButton");
 		Assert.Equal("muted", PlayerPrefs.GetString(StoreManager.ISPLAYING_SOUND));
-		Assert.Equal("SOUND OFF", Label("SoundText"));
+		Assert.Equal("SOUND OFF", Game.Text("SoundText"));
 		Assert.Equal(1, AudioListener.volume);
 	}
 
@@ -90,12 +85,12 @@ public class MenuTests
 		Game.Start("MENU_BIKEMASTER");
 		Assert.False(Game.Shown("Totalscore"));
 		Press("Play");
-		Assert.Equal("50", Label("CoinsText"));
+		Assert.Equal("50", Game.Text("CoinsText"));
 		Assert.Equal(50, Coins());
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 7000);
 		Reload();
 		Press("Play");
-		Assert.Equal("7000", Label("CoinsText"));
+		Assert.Equal("7000", Game.Text("CoinsText"));
 	}
 
 	[Fact]
@@ -151,17 +146,17 @@ public class MenuTests
 		Press("Next");
 		Assert.True(Game.Shown("Bike2"));
 		Assert.True(Game.Shown("Prev"));
-		Assert.Equal("$ 5000", Label("PriceText"));
+		Assert.Equal("$ 5000", Game.Text("PriceText"));
 		Press("PriceButton");
 		Assert.False(Game.Shown("PriceButton"));
 		Assert.Equal(10000, Coins());
-		Assert.Equal("10000", Label("CoinsText"));
+		Assert.Equal("10000", Game.Text("CoinsText"));
 		Press("Next");
-		Assert.Equal("$ 10000", Label("PriceText"));
+		Assert.Equal("$ 10000", Game.Text("PriceText"));
 		Assert.False(Game.Shown("Next"));
 		Press("UnlockAll");
 		Assert.Contains("Purchase of item 1: not paid", Game.Log.ToString());
-		Assert.Equal("$ 10000", Label("PriceText"));
+		Assert.Equal("$ 10000", Game.Text("PriceText"));
 		Press("Prev");
 		Press("UpgradePlay");
 		Assert.True(Game.Shown("LevelSelectionPage"));
@@ -178,7 +173,7 @@ public class MenuTests
 		Press("PriceButton");
 		Assert.Contains("unlock all Here....", Game.Log.ToString());
 		Assert.Equal(4999, Coins());
-		Assert.Equal("$ 5000", Label("PriceText"));
+		Assert.Equal("$ 5000", Game.Text("PriceText"));
 		PlayerPrefs.SetInt(StoreManager.KEY_COINS, 5000);
 		Press("PriceButton");
 		Assert.Equal(0, Coins());
@@ -194,7 +189,7 @@ public class MenuTests
 		Press("Next");
 		Press("UnlockAll");
 		Assert.Equal("Lock", PlayerPrefs.GetString("Bike2"));
-		Assert.Equal("$ 5000", Label("PriceText"));
+		Assert.Equal("$ 5000", Game.Text("PriceText"));
 		AdManager.purchasesPaid = true;
 		Press("UnlockAll");
 		Assert.All(StoreManager.BikeUnlock, bike => Assert.Equal("Unlock", PlayerPrefs.GetString(bike)));
@@ -222,7 +217,7 @@ public class MenuTests
 		Press("PlayLevel");
 		Assert.Equal("MENU_BIKEMASTER", Application.loadedLevelName);
 		Press("RateButton");
-		Assert.Equal("Rate to support", Label("RateText"));
+		Assert.Equal("Rate to support", Game.Text("RateText"));
 		Press("RateClose");
 		Press("UnlockAllLevels");
 		Assert.Contains("Purchase of item 2: not paid", Game.Log.ToString());

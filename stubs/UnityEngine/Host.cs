@@ -24,7 +24,7 @@ public static class Host
         Lines.Clear();
         Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
         Application.loadedLevel = -1; Application.loadedLevelName = "";
-        AudioListener.volume = 1;
+        AudioListener.volume = 1; Screen.width = 1280; Screen.height = 720;
     }
     public static void AddScene(string name, Action build) => scenes.Add((name, build));
     public static void Load(string name) { int i = Index(name); if (i >= 0) LoadNow(i); }
