@@ -50,7 +50,9 @@ public static class Program
 		case "press":
 			if (!Host.Press(a[1]))
 				Console.WriteLine("no button " + a[1]);
-			Host.Frame();
+			// A scene the press loaded gets its Start frame, as before Unity draws it
+			if (Host.Frame())
+				Host.Frame();
 			break;
 		case "tap":
 			Scenes.Point(new Vector2(F(a[1]), F(a[2])), true);
@@ -75,7 +77,8 @@ public static class Program
 				target.SendMessage(a[2], int.Parse(a[3]));
 			else
 				target.SendMessage(a[2]);
-			Host.Frame();
+			if (Host.Frame())
+				Host.Frame();
 			break;
 		case "set":
 			int dot = a[1].LastIndexOf('.');

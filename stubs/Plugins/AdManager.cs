@@ -6,8 +6,8 @@ public class AdManager : MonoBehaviour
 {
 	public enum PageType { InGame, Upgrade }
 	public static AdManager instance;
-	// Set only by tests.
-	public static bool purchasesPaid;
+	// Set only by tests (internal, visible to the test assembly alone).
+	internal static bool purchasesPaid;
 
 	void Awake ()
 	{

@@ -56,7 +56,8 @@ public static class Host
     }
     public static void AddResource(string path, Object asset) => resources[path] = asset;
 
-    public static void Frame()
+    // Returns whether the frame ended in a scene load.
+    public static bool Frame()
     {
         const float dt = 1 / 60f;
         Engine.frame++;
@@ -82,8 +83,10 @@ public static class Host
         Engine.Run(Engine.Behaviours(), "LateUpdate");
         Engine.Resume(true);
         Engine.RunDestroy();
-        if (pending >= 0) LoadNow(pending);
+        bool load = pending >= 0;
+        if (load) LoadNow(pending);
         Input.was = Input.held;
+        return load;
     }
     public static void Run(float seconds) { for (int i = (int)Math.Ceiling(seconds * 60 - 1e-4); i > 0; i--) Frame(); }
     public static void SetMouse(Vector2 position, bool held) { Input.mousePosition = position; Input.held = held; }
