@@ -53,7 +53,7 @@ public static partial class Scenes
 		help.okBtn = Button("HelpOk", help.HelpHolder, () => Tutorialhelp.Obj.gotoEditor()).gameObject;
 		help.okBtn.SetActive(false);
 
-		// Editor level-complete screen: hover points (insets are fitted to 128x64 from their corner) are the rect centres,
+		// Editor level-complete screen: click points (insets are fitted to 128x64 from their corner) are the rect centres,
 		// top row y 500: Next 200, Home 400, Share 600, Createnew 800, Replay 1000; bottom row y 200: Selectbutton 200,
 		// Fb 400, Terms 600, LevelscoreGui 800, Moregames 1000.
 		GameObject screen = Make("Levelcompleteobj");

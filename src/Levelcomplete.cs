@@ -146,12 +146,12 @@ public class Levelcomplete : MonoBehaviour {
 		
 		
 		
-		// Bonus is 3000 only when both the minutes and the seconds part are under that distance's
-		// limits, otherwise 1000. Example for distance 1: 0 min 35 s gives 3000, 1 min 10 s gives
-		// 1000. Other distances leave the previous text.
+		// Bonus is 3000 when the whole time is under that distance's limit (0:40, 1:50, 3:54),
+		// otherwise 1000. Example for distance 1: 0 min 35 s gives 3000, 1 min 10 s gives 1000.
+		// Other distances leave the previous text.
 		switch(Menu.lvldistance){
 		case 1:
-			if(Math.Abs(Leveltarget.roundedRestSeconds/60)<1 && Math.Abs(Leveltarget.roundedRestSeconds%60)<40){
+			if(Math.Abs(Leveltarget.roundedRestSeconds)<40){
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text="3000";
 				timebonus=3000;
 			}else{
@@ -160,7 +160,7 @@ public class Levelcomplete : MonoBehaviour {
 			}
 			break;
 		case 2:
-			if(Math.Abs(Leveltarget.roundedRestSeconds/60)<2 && Math.Abs(Leveltarget.roundedRestSeconds%60)<50){
+			if(Math.Abs(Leveltarget.roundedRestSeconds)<110){
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text="3000";
 				timebonus=3000;
 			}else{
@@ -169,7 +169,7 @@ public class Levelcomplete : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if(Math.Abs(Leveltarget.roundedRestSeconds/60)<4 && Math.Abs(Leveltarget.roundedRestSeconds%60)<54){
+			if(Math.Abs(Leveltarget.roundedRestSeconds)<234){
 				GameObject.Find("Timebonus").GetComponent<GUIText>().text="3000";
 				timebonus=3000;
 			}else{
@@ -206,9 +206,9 @@ public class Levelcomplete : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Clicks are tested against the current pointer position every frame, with no button-press
-		// check, so hovering acts like clicking.
-		clickcontrol(Input.mousePosition);
+		// Clicks are tested against the pointer position on the frame the mouse button goes down.
+		if(Input.GetMouseButtonDown(0))
+			clickcontrol(Input.mousePosition);
 	
 	}
 	
@@ -260,7 +260,7 @@ public class Levelcomplete : MonoBehaviour {
 			iTween.MoveTo(publishpopup.gameObject,iTween.Hash("y",-0.5,"time",0.5f,"delay",0,"easetype","easeOutExpo"));
 			iTween.MoveTo(publishtext.gameObject,iTween.Hash("y",-0.5,"time",0.5f,"delay",0,"easetype","easeOutExpo"));
 
-			Leveleditretry();
+			Leveleditreplay();
 			hidebutton=false;
 			BodyTriggerCs.Islevelcompleted =false;
 			i=0;
@@ -286,7 +286,7 @@ public class Levelcomplete : MonoBehaviour {
 		}
 
 
-		// savedtoServer stops a second upload while the pointer stays over the button.
+		// savedtoServer stops a second upload on a later click.
 		if(GameObject.Find("Fb").GetComponent<GUITexture>().GetScreenRect().Contains(pos) && TermsAccepted && !savedtoServer){
 			print("aaaa");
 			

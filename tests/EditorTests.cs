@@ -13,9 +13,9 @@ public class EditorTests
 		Host.Frame();
 	}
 
-	static void Hover(float x, float y)
+	static void Click(float x, float y)
 	{
-		Scenes.Point(new Vector2(x, y), false);
+		Scenes.Point(new Vector2(x, y), true);
 	}
 
 	static string Text(string name)
@@ -60,37 +60,41 @@ public class EditorTests
 	{
 		Game.Start("LevelEditor");
 		Finish(1, 35, 50);
-		Hover(200, 200);
-		Assert.Equal("Deselect", Game.Find<GUITexture>("Selectbutton").texture.name);
-		Hover(400, 200);
+		// the pointer resting over a button is no click
+		Scenes.Point(new Vector2(400, 200), false);
 		Assert.Equal("", Text("lvlcode"));
-		Hover(200, 200);
+		Click(200, 200);
+		Assert.Equal("Deselect", Game.Find<GUITexture>("Selectbutton").texture.name);
+		Click(400, 200);
+		Assert.Equal("", Text("lvlcode"));
+		Click(200, 200);
 		Assert.Equal("Select", Game.Find<GUITexture>("Selectbutton").texture.name);
-		Hover(400, 200);
+		Click(400, 200);
 		string code = Text("lvlcode");
 		Assert.Contains("FinishFlag 20 0", LevelServer.Levels[code]);
-		Hover(600, 500);
+		Click(600, 500);
 		Assert.Contains("OpenURL http://www.games-portal.example/share?code=" + code, Game.Log.ToString());
-		Hover(600, 200);
+		Click(600, 200);
 		Assert.Contains("OpenURL http://www.games-portal.example/terms.html", Game.Log.ToString());
 	}
 
 	[Fact]
-	public void EditorComplete_NextReplay_BackToEditing_HomeCreateNew_ToMenu()
+	public void EditorComplete_NextEdits_ReplayTestsAgain_HomeCreateNew_ToMenu()
 	{
 		foreach (float x in new[] { 200f, 1000f })
 		{
 			Game.Start("LevelEditor");
 			Finish(1, 35, 50);
-			Hover(x, 500);
-			Assert.True(Game.Shown("EditText"));
+			Click(x, 500);
+			Assert.Equal(x == 200, Game.Shown("EditText"));
+			Assert.Equal(x == 1000, MainView.nowinTestMode);
 			Assert.Null(GameObject.Find("Levelcompleteobj").GetComponent<Levelcomplete>());
 		}
 		foreach (float x in new[] { 400f, 800f })
 		{
 			Game.Start("LevelEditor");
 			Finish(1, 35, 50);
-			Hover(x, 500);
+			Click(x, 500);
 			Assert.Equal("Menu", Application.loadedLevelName);
 		}
 	}
@@ -98,7 +102,7 @@ public class EditorTests
 	[Fact]
 	public void EditorComplete_TimeBonus_UnderAndOverEachDistanceLimit()
 	{
-		int[,] cases = { { 1, 39, 3000 }, { 1, 40, 1000 }, { 1, 60, 1000 }, { 2, 109, 3000 }, { 2, 110, 1000 }, { 2, 120, 1000 }, { 3, 233, 3000 }, { 3, 234, 1000 }, { 3, 240, 1000 } };
+		int[,] cases = { { 1, 39, 3000 }, { 1, 40, 1000 }, { 1, 60, 1000 }, { 2, 55, 3000 }, { 2, 109, 3000 }, { 2, 110, 1000 }, { 2, 120, 1000 }, { 3, 233, 3000 }, { 3, 234, 1000 }, { 3, 240, 1000 } };
 		for (int c = 0; c < cases.GetLength(0); c++)
 		{
 			Game.Start("LevelEditor");
@@ -114,7 +118,7 @@ public class EditorTests
 		Finish(1, 35, 50);
 		Assert.Equal("4500", Text("Totallevelscore"));
 		Assert.Equal("2250", Text("Cash"));
-		Hover(400, 500);
+		Click(400, 500);
 		Host.Load("LevelEditor");
 		Host.Frame();
 		Finish(2, 200, 7);
