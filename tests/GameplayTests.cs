@@ -202,6 +202,17 @@ public class GameplayTests
 		Assert.True(At("PathMover").y > 41);
 		Assert.Equal(5, At("Slider").x, 3);
 		Assert.Equal(90, GameObject.Find("Turner").transform.eulerAngles.z, 3);
+		// a point mover under a raised parent lifts by its height first, then goes to its point
+		Moveinpath lifter = Scenes.Add<Moveinpath>("Lifter", Scenes.Make("Raised", null, 0, 10));
+		lifter.Ismove = true;
+		lifter.Movepos = new Vector3[0];
+		lifter.Pointmove = Scenes.Make("Point", null, 5, 12);
+		Host.Frame();
+		lifter.Startnow();
+		Host.Run(0.1f);
+		Assert.InRange(At("Lifter").y, 10.5f, 12);
+		Host.Run(3.1f);
+		Assert.Equal(new Vector3(5, 12, 0), At("Lifter"));
 	}
 
 	[Fact]
