@@ -17,6 +17,15 @@ public class Profile_BM : MonoBehaviour
     public GameObject fbLogBtn;
 
     float val = 1000f;
+    Vector3[] restPositions;
+    Vector3[] restScales;
+
+    void Awake()
+    {
+        // Where the items rest, before any intro moves them.
+        restPositions = System.Array.ConvertAll(objectsType1, obj => obj.transform.localPosition);
+        restScales = System.Array.ConvertAll(objectsType2, obj => obj.transform.localScale);
+    }
 
     // Use this for initialization
     void Start()
@@ -34,7 +43,8 @@ public class Profile_BM : MonoBehaviour
         {
             iTween.Stop(obj);
             // Drops each item in from 1000 units above; Stop first cancels any tween left from the
-            // previous open.
+            // previous open, and the item goes back to its rest place before the next drop.
+            obj.transform.localPosition = restPositions[System.Array.IndexOf(objectsType1, obj)];
             iTween.MoveFrom(obj, iTween.Hash("y", obj.transform.position.y + val, "time", 1, "delay", 0f));
         }
         float delayFactor = 0.2f;
@@ -42,6 +52,7 @@ public class Profile_BM : MonoBehaviour
         foreach (GameObject obj in objectsType2)
         {
             iTween.Stop(obj);
+            obj.transform.localScale = restScales[System.Array.IndexOf(objectsType2, obj)];
             iTween.ScaleFrom(obj, iTween.Hash("Scale", Vector3.zero, "time", 0.3f, "delay", delayFactor));
             delayFactor += 0.2f;
         }

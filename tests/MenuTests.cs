@@ -241,6 +241,14 @@ public class MenuTests
 		Assert.Equal(0, Game.Find<Transform>("ProfileName").position.y, 1);
 		Press("ProfileClose");
 		Assert.False(Game.Shown("ProfilePage"));
+		// closed mid-drop and opened again, the items still come to rest in place
+		Press("Profile");
+		Host.Run(0.2f);
+		Press("ProfileClose");
+		Press("Profile");
+		Host.Run(1);
+		Assert.Equal(0, Game.Find<Transform>("ProfileName").position.y, 1);
+		Assert.Equal(Vector3.one, Game.Find<Transform>("ProfilePlays").localScale);
 	}
 
 	[Fact]
