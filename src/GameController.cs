@@ -283,10 +283,9 @@ public class GameController : MonoBehaviour {
 	}
 	public void ShowStartEffect(Vector3 posi)
 	{
-		StartCoroutine (LevelStartEffect ());
-		// The position is set after the coroutine starts; the coroutine reads it only after its
-		// first frame of running.
+		// The position is set first: the coroutine places the first effect before its first yield.
 		lcEffectsPos = posi;
+		StartCoroutine (LevelStartEffect ());
 	}
 	
 	

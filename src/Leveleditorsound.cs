@@ -27,6 +27,8 @@ public class Leveleditorsound : MonoBehaviour {
 	/// restarted.
 	/// </summary>
 	void Checksoundloop(int Number){
+		// A stop still pending from Checksound would halt the loop.
+		CancelInvoke("Stopsound");
 		GetComponent<AudioSource>().clip = Sounds[Number];
 		if(!GetComponent<AudioSource>().isPlaying){
 		

@@ -46,9 +46,9 @@ public class Levelfail : MonoBehaviour {
 		Invoke("Enablebg",0.5f);
 
         
-		// A new AudioSource is added on each enable; GetComponent returns the first one, so later
-		// sources stay unused.
-		gameObject.AddComponent<AudioSource>();
+		// The AudioSource is added on the first enable only.
+		if(!GetComponent<AudioSource>())
+			gameObject.AddComponent<AudioSource>();
 		GetComponent<AudioSource>().Play();
 
         pauseBtn.SetActive(false);

@@ -91,7 +91,7 @@ public class RBike : MonoBehaviour
             StuntChar = GameObject.Find("StuntChar");
             StuntChar.SetActive(false);
         }
-        else
+        else if (StuntChar != null)
         {
             StuntChar.SetActive(false);
         }
@@ -133,6 +133,7 @@ public class RBike : MonoBehaviour
         }
         // Carries the bike's momentum into the 3D body, doubled horizontally.
         bike3d_col.GetComponent<Rigidbody>().velocity = new Vector3(body.velocity.x * 2, body.velocity.y, 0);
+        body.velocity = new Vector2(0f, 0f);
     }
 
     void RemoveJoints()
@@ -160,12 +161,12 @@ public class RBike : MonoBehaviour
         {
             return;
         }
-        // Flags the pending failure and freezes the 2D body so the 3D ragdoll takes over.
+        // Flags the pending failure and freezes the 2D body so the 3D ragdoll takes over; its
+        // velocity is cleared once ConvertAnimToPhyChar has handed it on.
         Menu_BikeMaster.goingtoFail = true;
         SmoothFollowCs.mee.Islongview2 = false;
         GetComponent<Rigidbody2D>().isKinematic = true;
         Rigidbody2D rb = GetComponent<Rigidbody2D>();
-        rb.velocity = new Vector2(0f, 0f);
         bike3d_col.GetComponent<Rigidbody>().isKinematic = false;
         frontwheel.isKinematic = backwheel.isKinematic = true;
 
@@ -477,6 +478,7 @@ public class RBike : MonoBehaviour
     {        
         // Pushes for 200 waits of 0.01 seconds, only while the back wheel is grounded; Isbooster
         // blocks overlapping boosts.
+        Isbooster = true;
         for (int r = 0; r < 200; r++)
         {
             if (rayHit_back.collider != null)
@@ -490,8 +492,8 @@ public class RBike : MonoBehaviour
     }
     public IEnumerator Addangularforce()
     {
-        // timeScale 0 is never restored here, and WaitForSeconds then does not advance.
-        Time.timeScale = 0;
+        // Normal speed, so the scaled waits below advance.
+        Time.timeScale = 1;
         for (int i = 0; i < 100; i++)
         {
             if (rayHit_back.collider != null)
