@@ -37,6 +37,15 @@ public class LevelSelection_BikeMaster : MonoBehaviour
     public static LevelSelection_BikeMaster mee;
 
     float moveValue = 100;
+    Vector3[] restPositions1;
+    Vector3[] restPositions2;
+
+    void Awake()
+    {
+        // Where the items rest, so a page left before its intro ends still brings them back there.
+        restPositions1 = System.Array.ConvertAll(objectsType1, obj => obj.transform.localPosition);
+        restPositions2 = System.Array.ConvertAll(objectsType2, obj => obj.transform.localPosition);
+    }
 
     void Start()
     {
@@ -83,11 +92,13 @@ public class LevelSelection_BikeMaster : MonoBehaviour
         {
             // Type1 objects slide in from 100 units above, Type2 from 100 below, Type3 fade in
             // from transparent, each time the page is enabled.
+            objectsType1[i].transform.localPosition = restPositions1[i];
             iTween.MoveFrom(objectsType1[i], iTween.Hash("y", objectsType1[i].transform.position.y + moveValue, "time", 1));
         }
 
         for (int i = 0; i < objectsType2.Length; i++)
         {
+            objectsType2[i].transform.localPosition = restPositions2[i];
             iTween.MoveFrom(objectsType2[i], iTween.Hash("y", objectsType2[i].transform.position.y - moveValue, "time", 1));
         }
 

@@ -5,6 +5,13 @@ public class Pause_BikeMaster : MonoBehaviour
     public GameObject[] objectsType1;
     public GameObject[] objectsType2;
     float val = 100f;
+    Vector3[] restPositions;
+
+    void Awake()
+    {
+        // Where the items rest, so a page closed before its intro ends still brings them back there.
+        restPositions = System.Array.ConvertAll(objectsType1, obj => obj.transform.localPosition);
+    }
 
     void OnEnable()
     {
@@ -15,6 +22,7 @@ public class Pause_BikeMaster : MonoBehaviour
         foreach (GameObject obj in objectsType1)
         {
             // Slides each item in from 100 units to its left over half a second.
+            obj.transform.localPosition = restPositions[System.Array.IndexOf(objectsType1, obj)];
             iTween.MoveFrom(obj, iTween.Hash("x", obj.transform.position.x - val, "time", 0.5f, "delay", 0f, "ignoretimescale", true));
         }
         foreach (GameObject obj in objectsType2)

@@ -156,6 +156,14 @@ public class GameplayTests
 		Assert.False(Game.Shown("PausePage"));
 		Host.Run(0.5f);
 		Assert.True(At("Bike").x > x);
+		// closed mid-intro and opened again, the panel still slides in to its place
+		Host.Press("PauseButton");
+		Host.Run(0.2f);
+		Host.Press("PauseClose");
+		Host.Press("PauseButton");
+		Host.Run(1);
+		Assert.Equal(0, At("PausePanel").x, 3);
+		Host.Press("PauseClose");
 		Host.Press("PauseButton");
 		Host.Press("PauseReplay");
 		Host.Run(0.1f);

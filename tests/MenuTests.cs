@@ -231,7 +231,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Profile_ItemsDropInFromAbove()
+	public void IntroPages_ItemsDropInFromAbove_ComeToRestAfterCloseMidIntro()
 	{
 		Game.Start("MENU_BIKEMASTER");
 		Press("Profile");
@@ -249,6 +249,15 @@ public class MenuTests
 		Host.Run(1);
 		Assert.Equal(0, Game.Find<Transform>("ProfileName").position.y, 1);
 		Assert.Equal(Vector3.one, Game.Find<Transform>("ProfilePlays").localScale);
+		Press("ProfileClose");
+		Press("Play");
+		Press("UpgradePlay");
+		Host.Run(0.3f);
+		Press("LevelUpgrade");
+		Press("UpgradePlay");
+		Host.Run(1);
+		Assert.Equal(0, Game.Find<Transform>("PlayLevel").position.y, 1);
+		Assert.Equal(0, Game.Find<Transform>("ChangeWorld").position.y, 1);
 	}
 
 	[Fact]
