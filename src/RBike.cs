@@ -166,7 +166,6 @@ public class RBike : MonoBehaviour
         Menu_BikeMaster.goingtoFail = true;
         SmoothFollowCs.mee.Islongview2 = false;
         GetComponent<Rigidbody2D>().isKinematic = true;
-        Rigidbody2D rb = GetComponent<Rigidbody2D>();
         bike3d_col.GetComponent<Rigidbody>().isKinematic = false;
         frontwheel.isKinematic = backwheel.isKinematic = true;
 
