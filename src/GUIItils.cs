@@ -42,10 +42,9 @@ public class GUIItils : MonoBehaviour {
    {
         float pageres=1280;
         float minscreen = 480;
-        var newgui = GameObject.Find(buttonName);
-        var guicont = newgui.GetComponent<GUITexture>();
-        float buttonwidth = guicont.gameObject.GetComponent<GUITexture>().pixelInset.width;
-        float buttonheight = guicont.gameObject.GetComponent<GUITexture>().pixelInset.height;
+        var guicont = GameObject.Find(buttonName).GetComponent<GUITexture>();
+        float buttonwidth = guicont.pixelInset.width;
+        float buttonheight = guicont.pixelInset.height;
         xfun(buttonwidth, buttonheight);
         xdashfun(buttonwidth, pageres, minscreen);
         ydashfun(minscreen, xdashval);

@@ -216,7 +216,6 @@ public class GameController : MonoBehaviour {
 		TotalScore += LvlScore;
 		PlayerPrefManager.setIntVal (PlayerPrefManager.totalScore, TotalScore);
 
-		string ss = PlayerPrefs.GetString (PlayerPrefManager.AllbikesDone, "false");
 		if (LevelSelection_BikeMaster.SelectedLevel == 4||LevelSelection_BikeMaster.SelectedLevel == 12) {
 			if (PlayerPrefs.GetString (PlayerPrefManager.AllbikesDone) != "true") {
 			}

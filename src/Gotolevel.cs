@@ -25,9 +25,7 @@ public class Gotolevel : MonoBehaviour {
 				{
 					// Reads the digits after the first five characters, so "Level12" gives 12;
 					// int.Parse throws if what follows is not a whole number.
-					string Stri  = hit.transform.name.Substring(5);
-
-					int levelNumber = int.Parse(Stri);
+					int levelNumber = int.Parse(hit.transform.name.Substring(5));
 
 					print("i value "+levelNumber); 
 					

@@ -89,7 +89,6 @@ public class LevelSObject : MonoBehaviour
 
     private int checkFocusedBtn()
     {
-        int temp = Mathf.RoundToInt (Vector3.Distance(transform.position, objToCheck.position));
-        return temp;
+        return Mathf.RoundToInt (Vector3.Distance(transform.position, objToCheck.position));
     }
 }

@@ -59,8 +59,6 @@ public class LevelsManager : MonoBehaviour {
 
     public static string GetThemeFrmLvl(int lvl)
     {
-        string str = string.Empty;
-
-        return str;
+        return string.Empty;
     }
 }

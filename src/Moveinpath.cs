@@ -29,8 +29,7 @@ public class Moveinpath : MonoBehaviour {
 
 			// Lifts by Heightvalue over 0.15 s first, then the 0.15 s delay lets the move toward
 			// Pointmove start after the lift.
-			Vector3 temPos=transform.localPosition;
-			iTween.MoveTo (gameObject, iTween.Hash ("y", temPos.y+Heightvalue, "time", 0.15, "easetype", "Linear", "islocal", true));
+			iTween.MoveTo (gameObject, iTween.Hash ("y", transform.localPosition.y+Heightvalue, "time", 0.15, "easetype", "Linear", "islocal", true));
 			iTween.MoveTo (gameObject, iTween.Hash ("position", Pointmove.transform.position, "time", Timetofinish, "delay", 0.15,"easetype","Linear","islocal",false));
 			// Count grows by one per call up to Movepos.Length - 1; while it is still below that,
 			// the trigger is re-armed after the move finishes.

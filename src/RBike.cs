@@ -291,7 +291,6 @@ public class RBike : MonoBehaviour
             _horizontal = 0;
             onPress = false;
         }
-        bool tmp;
         if (_horizontal > 0)
         {
             CharController.obj.LeanForward();
@@ -333,18 +332,18 @@ public class RBike : MonoBehaviour
 
             Hipp.GetComponent<Rigidbody>().AddForce(10, 50, 0);
             runOnce = true;
-            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = tmp = false;
+            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = false;
 
         }
         else if (_vertical <= 0)
         {
-            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = tmp = false;
+            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = false;
 
         }
 
         if (body.velocity.x <= 2)
         {
-            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = tmp = false;
+            SmoothFollowCs.mee.Islongview = SmoothFollowCs.mee.Islongview2 = SmoothFollowCs.mee.Islongview3 = false;
         }
 
         // Rays start just below each wheel and reach one radius plus 0.01 further, sensing ground
@@ -434,9 +433,8 @@ public class RBike : MonoBehaviour
         Vector3 backdir = (backwheel.transform.position - BWheelRod.transform.position);
         Vector3 angl = BWheelRod.transform.eulerAngles;
 
-        float r = Mathf.Atan2(backdir.y, backdir.x);
-        // Converts radians to degrees so the rod points at the back wheel.
-        angl.z = r * 57.29578f;
+        // The rod points at the back wheel.
+        angl.z = Mathf.Atan2(backdir.y, backdir.x) * Mathf.Rad2Deg;
         BWheelRod.transform.eulerAngles = angl;
         // Caps forward speed at 17.
         if (body.velocity.x >= 17)

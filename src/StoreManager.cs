@@ -29,10 +29,7 @@ public class StoreManager : MonoBehaviour {
     public static void ADDCOINS(int coins)
     {
 
-        int tempcoins = GET_COINS();
-
-        tempcoins = tempcoins + coins;
-        SET_COINS(tempcoins);
+        SET_COINS(GET_COINS() + coins);
 
 
     }
@@ -46,8 +43,7 @@ public class StoreManager : MonoBehaviour {
         int tempcoins = GET_COINS();
         if (coins <= tempcoins)
         {
-            tempcoins = tempcoins - coins;
-            SET_COINS(tempcoins);
+            SET_COINS(tempcoins - coins);
             return true;
 
         }
@@ -62,10 +58,7 @@ public class StoreManager : MonoBehaviour {
     {
         init();
         // init has already created the key, so the fallback of 1 is never returned.
-        int coins = PlayerPrefs.GetInt(KEY_COINS, 1);
-
-
-        return coins;
+        return PlayerPrefs.GetInt(KEY_COINS, 1);
     }
 
 
