@@ -60,7 +60,7 @@ public class GameController : MonoBehaviour {
 
 		private int flips;
 		private static Vector3 lcEffectsPos = Vector3.zero;
-		float[] zpos= new float[]{3,4,5,6,7,8};
+		float[] xpos= new float[]{3,4,5,6,7,8};
 
     
 
@@ -338,8 +338,8 @@ public class GameController : MonoBehaviour {
 		{
 			GameObject Go= new GameObject();
 			Go = Instantiate(GameEffectsControler.instance.EndParticleEffects[count]) as GameObject; 
-			// Uses zpos[0..2], so each effect sits 3, 4 or 5 units to the left, 0.3 s apart.
-			Go.transform.position = lcEffectsPos-new Vector3(zpos[count],0,0);
+			// Uses xpos[0..2], so each effect sits 3, 4 or 5 units to the left, 0.3 s apart.
+			Go.transform.position = lcEffectsPos-new Vector3(xpos[count],0,0);
 			Debug.Log(">>>>"+count+">>>>>"+Go);
 			yield return new WaitForSeconds(0.3f);
 		}

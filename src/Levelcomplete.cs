@@ -30,7 +30,7 @@ public class Levelcomplete : MonoBehaviour {
 	/// Static counter that stays above 0 until Home, Createnew or Replay sets it back to 0, so
 	/// button scaling runs only once in between and is not applied twice to already scaled insets.
 	/// </summary>
-	static int i;
+	static int Scalecount;
    static int Publishcount;
    static float Finalminutes;
    static float Finalseconds;
@@ -71,8 +71,8 @@ public class Levelcomplete : MonoBehaviour {
 
 
 
-		if (i == 0) {
-						i++;
+		if (Scalecount == 0) {
+						Scalecount++;
 				foreach (Transform b in this.transform) {
 						// Each inset is scaled from a 1280x720 design to the current screen width.
 						GUIItils.buttoncalculations (b.GetComponent<GUITexture> ().pixelInset.width, b.GetComponent<GUITexture> ().pixelInset.height, 1280, 720);
@@ -236,7 +236,7 @@ public class Levelcomplete : MonoBehaviour {
 			
 			BodyTriggerCs.Islevelcompleted =false;
 			BodyTriggerCs.EditorlevelComplete=false;
-			i=0;
+			Scalecount=0;
 		}
 
 		if(GameObject.Find("Share").GetComponent<GUITexture>().GetScreenRect().Contains(pos)){
@@ -252,7 +252,7 @@ public class Levelcomplete : MonoBehaviour {
 			
 			Menu.Iscreatenew=true;
 			Menu.islevelcomplete=false;
-			i=0;
+			Scalecount=0;
 		}
 		
 		
@@ -263,7 +263,7 @@ public class Levelcomplete : MonoBehaviour {
 			Leveleditreplay();
 			hidebutton=false;
 			BodyTriggerCs.Islevelcompleted =false;
-			i=0;
+			Scalecount=0;
 		}
 
 		if(GameObject.Find("Selectbutton").GetComponent<GUITexture>().GetScreenRect().Contains(pos)){

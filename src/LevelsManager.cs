@@ -10,7 +10,7 @@ public class LevelsManager : MonoBehaviour {
 
     public int DummyLvNo;
 
-    GameObject gob;
+    GameObject _level;
     GameObject _theme;
 
 	void Awake () {
@@ -35,8 +35,8 @@ public class LevelsManager : MonoBehaviour {
         }
 
         // SelectedLevel is 1-based; a value of 0 or above the number of level prefabs throws.
-        gob = Instantiate(levels[LevelSelection_BikeMaster.SelectedLevel - 1]) as GameObject;
-        gob.SetActive(true);
+        _level = Instantiate(levels[LevelSelection_BikeMaster.SelectedLevel - 1]) as GameObject;
+        _level.SetActive(true);
             
             RenderSettings.fog = false;
 		Level_obj[0].SetActive(true);
@@ -51,7 +51,7 @@ public class LevelsManager : MonoBehaviour {
         {
             // Run distance is the horizontal gap from start to finish, measured from the spawned
             // level's finish trigger; it must exist in the level or this throws.
-            BikeUpgrade.Instance.FinalPosition = gob.GetComponentInChildren<LevelFinishTrigger>().transform.position;
+            BikeUpgrade.Instance.FinalPosition = _level.GetComponentInChildren<LevelFinishTrigger>().transform.position;
             BikeUpgrade.Instance.distance = Mathf.Abs(BikeUpgrade.Instance.StartPosition.x - BikeUpgrade.Instance.FinalPosition.x);
             Debug.Log(" multiplayer Distance is " + BikeUpgrade.Instance.distance);
         }

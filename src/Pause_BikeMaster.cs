@@ -4,7 +4,7 @@ public class Pause_BikeMaster : MonoBehaviour
 {
     public GameObject[] objectsType1;
     public GameObject[] objectsType2;
-    float val = 100f;
+    float slideDistance = 100f;
     Vector3[] restPositions;
 
     void Awake()
@@ -23,7 +23,7 @@ public class Pause_BikeMaster : MonoBehaviour
         {
             // Slides each item in from 100 units to its left over half a second.
             obj.transform.localPosition = restPositions[System.Array.IndexOf(objectsType1, obj)];
-            iTween.MoveFrom(obj, iTween.Hash("x", obj.transform.position.x - val, "time", 0.5f, "delay", 0f, "ignoretimescale", true));
+            iTween.MoveFrom(obj, iTween.Hash("x", obj.transform.position.x - slideDistance, "time", 0.5f, "delay", 0f, "ignoretimescale", true));
         }
         foreach (GameObject obj in objectsType2)
         {

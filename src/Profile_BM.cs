@@ -16,7 +16,7 @@ public class Profile_BM : MonoBehaviour
     public GameObject detailsObj;
     public GameObject fbLogBtn;
 
-    float val = 1000f;
+    float dropHeight = 1000f;
     Vector3[] restPositions;
     Vector3[] restScales;
 
@@ -45,7 +45,7 @@ public class Profile_BM : MonoBehaviour
             // Drops each item in from 1000 units above; Stop first cancels any tween left from the
             // previous open, and the item goes back to its rest place before the next drop.
             obj.transform.localPosition = restPositions[System.Array.IndexOf(objectsType1, obj)];
-            iTween.MoveFrom(obj, iTween.Hash("y", obj.transform.position.y + val, "time", 1, "delay", 0f));
+            iTween.MoveFrom(obj, iTween.Hash("y", obj.transform.position.y + dropHeight, "time", 1, "delay", 0f));
         }
         float delayFactor = 0.2f;
         // Each item pops in 0.2 seconds after the previous one, starting at 0.2.

@@ -323,9 +323,9 @@ public class RBike : MonoBehaviour
         {
             CharController.obj.RidePose();
 
-            aa = 200;
+            hipForce = 200;
 
-            Hipp.GetComponent<Rigidbody>().AddForce(-1 * aa, 400, 0);
+            Hipp.GetComponent<Rigidbody>().AddForce(-1 * hipForce, 400, 0);
         }
         else if (_vertical == 0)
         {
@@ -506,7 +506,7 @@ public class RBike : MonoBehaviour
     float xDeff;
     float offset;
     public Text Speed_txt;
-    int aa;
+    int hipForce;
 
     void JoyStickFunction()
     {

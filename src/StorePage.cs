@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class StorePage : MonoBehaviour
 {
     public Button[] AllButtons;
-    int Temp;
+    int UnlockedBikes;
     // Use this for initialization
     void Start()
     {
@@ -24,17 +24,17 @@ public class StorePage : MonoBehaviour
         {
             AllButtons[0].interactable = false;
         }
-        Temp = 0;
+        UnlockedBikes = 0;
         // Only the first ten bikes are counted toward "all bikes owned".
         for (int i = 0; i < 10; i++)
         {
             if (PlayerPrefs.GetString(StoreManager.BikeUnlock[i]) == "Unlock")
             {
-                Temp++;
+                UnlockedBikes++;
             }
         }
         // AllButtons needs at least four entries: no-ads, bikes, levels, and a combined offer.
-        if(Temp >=10)
+        if(UnlockedBikes >=10)
         {
             AllButtons[1].interactable = false;
         }
@@ -42,7 +42,7 @@ public class StorePage : MonoBehaviour
         {
             AllButtons[2].interactable = false;
         }
-        if (Temp >= 10 && PlayerPrefs.GetInt(StoreManager.LEVELS_UNLOCK) >= 15)
+        if (UnlockedBikes >= 10 && PlayerPrefs.GetInt(StoreManager.LEVELS_UNLOCK) >= 15)
         {
             AllButtons[1].interactable = false;
             AllButtons[2].interactable = false;

@@ -20,7 +20,7 @@ public class UpgradePage : MonoBehaviour
     public static UpgradePage obj;
 
     public GameObject UnlockAllBtn;
-    int Temp;
+    int UnlockedBikes;
     // Use this for initialization
 	void Start () 
     {
@@ -174,7 +174,7 @@ public class UpgradePage : MonoBehaviour
     }
     public void AssignLocks()
     {
-        Temp = 0;
+        UnlockedBikes = 0;
 
         // As on the store page, only the first ten bikes count toward hiding the unlock-all
         // button.
@@ -182,10 +182,10 @@ public class UpgradePage : MonoBehaviour
         {
             if (PlayerPrefs.GetString(StoreManager.BikeUnlock[i]) == "Unlock")
             {
-                Temp++;
+                UnlockedBikes++;
             }
         }
-        if (Temp >= 10)
+        if (UnlockedBikes >= 10)
         {
             UnlockAllBtn.SetActive(false);
         }
