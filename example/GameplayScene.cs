@@ -127,7 +127,7 @@ public static partial class Scenes
 		upgrade.stuntIcon = GameplayLabel(Button("StuntIcon", upgrade.gameObject, () => RBike.obj.ShowStunt()), "Stunt!");
 		upgrade.stuntIcon.SetActive(false);
 		GameController game = Add<GameController>("GameController");
-		game.StuntTargetText = Text("StuntTargetText", new GameObject("StuntTarget", typeof(RectTransform)));
+		game.StuntTargetText = Text("StuntTargetText", new GameObject("StuntTarget"));
 		game.stunthelppage = Make("StuntHelp");
 		game.StuntHelpImg = Add<Image>("StuntHelpImg", game.stunthelppage);
 		game.WheelyHelpImg = Add<Image>("WheelyHelpImg", game.stunthelppage);

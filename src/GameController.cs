@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour {
 	public  void ShowStuntTarget()
 	{
 		if (StuntTarget [LevelSelection_BikeMaster.SelectedLevel-1] == 0) {
-			((RectTransform)StuntTargetText.gameObject.transform.parent).gameObject.SetActive(false);
+			StuntTargetText.transform.parent.gameObject.SetActive(false);
 		} 
 		StuntTargetText.text=StuntDone.ToString()+"/"+StuntTarget[LevelSelection_BikeMaster.SelectedLevel-1];
 	}

@@ -197,7 +197,7 @@ public class Levelcomplete : MonoBehaviour {
 		
 		// Clears the saved checkpoint and marks the target for reset so the next play starts
 		// fresh.
-		triggercheck.savepos=new Vector3 (0, 0, 0);
+		triggercheck.savepos=Vector3.zero;
 		Leveltarget.isreset=true;
 		Invoke("adddelay",3);
 

@@ -133,7 +133,7 @@ public class RBike : MonoBehaviour
         }
         // Carries the bike's momentum into the 3D body, doubled horizontally.
         bike3d_col.GetComponent<Rigidbody>().velocity = new Vector3(body.velocity.x * 2, body.velocity.y, 0);
-        body.velocity = new Vector2(0f, 0f);
+        body.velocity = Vector2.zero;
     }
 
     void RemoveJoints()

@@ -21,7 +21,7 @@ public class showphotos : MonoBehaviour {
 		// Reads slot 1, where Capturedata1 puts the first shot.
 		Textures[0].LoadImage(capture.Photosarray[1]);
 		// Shows only the lower-left quarter of the loaded image.
-		Spr1 = Sprite.Create(Textures[0], new Rect(0,0,Screen.width/2,Screen.height/2), new Vector2(0, 0));
+		Spr1 = Sprite.Create(Textures[0], new Rect(0,0,Screen.width/2,Screen.height/2), Vector2.zero);
 		
 		Image [0].overrideSprite = Spr1;
 		// The stored shots are cleared once they have been shown.

@@ -93,7 +93,7 @@ public sealed class GameObject : Object
     public GameObject(string name, params Type[] types)
     {
         _name = name;
-        transform = types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
+        transform = new Transform();
         transform.go = this;
         comps.Add(transform);
         Engine.all.Add(this);
@@ -114,25 +114,12 @@ public sealed class GameObject : Object
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
     public Component AddComponent(Type t)
     {
-        if (t == typeof(RectTransform) || typeof(UI.Graphic).IsAssignableFrom(t)) UseRect();
         if (typeof(Transform).IsAssignableFrom(t)) return transform;
         var c = (Component)Activator.CreateInstance(t, true);
         c.go = this;
         comps.Add(c);
         if (Engine.depth == 0 && c is MonoBehaviour b) Engine.Refresh(b);
         return c;
-    }
-    // Like Unity, a UI graphic needs a RectTransform: the plain Transform is swapped for one.
-    void UseRect()
-    {
-        var t = transform;
-        if (t is RectTransform) return;
-        var r = new RectTransform { go = this, p = t.p, kids = t.kids, localPosition = t.localPosition, localScale = t.localScale, localEulerAngles = t.localEulerAngles };
-        if (t.p != null) t.p.kids[t.p.kids.IndexOf(t)] = r;
-        foreach (var k in t.kids) k.p = r;
-        comps[comps.IndexOf(t)] = r;
-        transform = r;
-        t.dead = true;
     }
     public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }
     public Component GetComponent(Type type) => comps.FirstOrDefault(type.IsInstanceOfType);

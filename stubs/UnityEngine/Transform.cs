@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Transform and RectTransform (hierarchy, position as parent position + local, Euler angles).
+// Stand-in for the Unity engine: Transform (hierarchy, position as parent position + local, Euler angles).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,4 +57,3 @@ public class Transform : Component, IEnumerable
     public void LookAt(Transform target) => LookAt(target.position);
 }
 
-public class RectTransform : Transform { }
