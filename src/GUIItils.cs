@@ -45,10 +45,7 @@ public class GUIItils : MonoBehaviour {
         var guicont = GameObject.Find(buttonName).GetComponent<GUITexture>();
         float buttonwidth = guicont.pixelInset.width;
         float buttonheight = guicont.pixelInset.height;
-        xfun(buttonwidth, buttonheight);
-        xdashfun(buttonwidth, pageres, minscreen);
-        ydashfun(minscreen, xdashval);
-        zfun();
+        buttoncalculations(buttonwidth, buttonheight, pageres, minscreen);
         // The chain reduces to width = Screen.width * w / 1280 and height = Screen.width * h /
         // 1280. For example, a 256x128 inset on a 1920-wide screen becomes 384x192 at origin 0,0.
         guicont.pixelInset = new Rect(0, 0, Screen.width / ydashval, (Screen.width / zval));
